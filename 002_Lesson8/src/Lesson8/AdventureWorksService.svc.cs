@@ -11,6 +11,7 @@ namespace Lesson8
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public class AdventureWorksService
     {
+        [OperationContract]
         [WebGet(UriTemplate = "Products")]
         public List<Product> GetProducts()
         {

@@ -12,6 +12,7 @@ namespace Lesson8
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public class ChinookService
     {        
+        [OperationContract]
         [WebGet(UriTemplate = "Artists")]
         public List<Artist> GetArtists()
         {

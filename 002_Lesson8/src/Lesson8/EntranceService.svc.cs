@@ -30,6 +30,7 @@ namespace Lesson8
             }
         };
 
+        [OperationContract]
         [WebGet(UriTemplate = "")]
         public System.ServiceModel.Channels.Message GetResources()
         {
