@@ -14,6 +14,10 @@ check() { # name, path, Accept header, then the patterns that the answer must ho
 }
 check products AdventureWorks/Products application/xml 'Büyüteç' '<ListPrice>2.35</ListPrice><Name>Stabilo Pen 68<' 'Temizleme Spreyi'
 check artists Chinook/Artists application/xml 'Ayrosimit' 'Megadet' 'Metalika' '<IsGroup>false</IsGroup><Name>Co Satriani<'
+check xml "" application/xml 'Content-Type: application/xml' '<Name>Chinook List<' '<Name>Adventure Works List<'
+check json "" application/json 'Content-Type: application/json' '^\[{.*"Name":"Adventure Works List"'
+check atom "" application/atom+xml 'Content-Type: application/atom+xml' '<feed .*<title type="text">Company Services Resources<' 'href="Chinook"' 'href="AdventureWorks"'
+check noFormat "" noFormat 'Content-Type: application/xml' '<ArrayOfResource .*<Name>Chinook List<'
 check unrouted Nothing application/xml '^HTTP/1.1 404'
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

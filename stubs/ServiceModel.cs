@@ -1,11 +1,14 @@
-// Stands in for what Mono's WCF lacks of .NET's: ServiceRoute, GetAcceptHeaderElements and CreateXmlResponse.
+// Stands in for what Mono's WCF lacks of .NET's: ServiceRoute, GetAcceptHeaderElements, CreateXmlResponse and the JSON and Atom content types.
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Net.Mime;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Dispatcher;
+using System.ServiceModel.Web;
 using System.Web.Routing;
 
 namespace System.ServiceModel.Activation
@@ -29,7 +32,45 @@ namespace System.ServiceModel.Activation
             MethodInfo create = typeof(ServiceHostFactory).GetMethod("CreateServiceHost", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Type), typeof(Uri[]) }, null);
             ServiceHostBase host = (ServiceHostBase)create.Invoke(serviceHostFactory, new object[] { serviceType, new[] { new Uri(applicationAddress, routePrefix) } });
             host.Open();
+            foreach (ChannelDispatcher channelDispatcher in host.ChannelDispatchers)
+            {
+                foreach (EndpointDispatcher endpointDispatcher in channelDispatcher.Endpoints)
+                {
+                    endpointDispatcher.DispatchRuntime.MessageInspectors.Add(new ContentTypeInspector());
+                }
+            }
             return host;
+        }
+    }
+
+    public class ContentTypeInspector : IDispatchMessageInspector
+    {
+        public object AfterReceiveRequest(ref Message request, IClientChannel channel, InstanceContext instanceContext)
+        {
+            return null;
+        }
+
+        public void BeforeSendReply(ref Message reply, object correlationState)
+        {
+            if (reply == null || reply.IsEmpty || reply.IsFault)
+            {
+                return;
+            }
+            MessageBuffer buffer = reply.CreateBufferedCopy(int.MaxValue);
+            var body = buffer.CreateMessage().GetReaderAtBodyContents();
+            body.MoveToContent();
+            bool json = body.LocalName == "root" && body.GetAttribute("type") != null;
+            reply = buffer.CreateMessage();
+            if (json)
+            {
+                reply.Properties[WebBodyFormatMessageProperty.Name] = new WebBodyFormatMessageProperty(WebContentFormat.Json);
+            }
+            if (json || body.LocalName == "feed")
+            {
+                var response = new HttpResponseMessageProperty();
+                response.Headers[HttpResponseHeader.ContentType] = json ? "application/json" : "application/atom+xml";
+                reply.Properties[HttpResponseMessageProperty.Name] = response;
+            }
         }
     }
 }
