@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds everything, starts IisHost, checks its answers with curl and stops it.
 cd "$(dirname "$0")"
-dotnet build -v q stubs/IisHost || exit 1
+dotnet build -v q stubs/IisHost && dotnet build -v q 001_ClientApp/src/SelfhostEndpoint/ClientApp || exit 1
 mono stubs/IisHost/bin/Debug/net48/IisHost.exe & pid=$!
 trap 'kill $pid' EXIT
 base=http://localhost:10843/CompanyServices/
@@ -19,5 +19,7 @@ check json "" application/json 'Content-Type: application/json' '^\[{.*"Name":"A
 check atom "" application/atom+xml 'Content-Type: application/atom+xml' '<feed .*<title type="text">Company Services Resources<' 'href="Chinook"' 'href="AdventureWorks"'
 check noFormat "" noFormat 'Content-Type: application/xml' '<ArrayOfResource .*<Name>Chinook List<'
 check unrouted Nothing application/xml '^HTTP/1.1 404'
+if mono 001_ClientApp/src/SelfhostEndpoint/ClientApp/bin/Debug/net48/ClientApp.exe | tr -d '\n' | grep -q '^\[{"Description".*<feed .*<ArrayOfResource '
+then pass=$((pass+1)); else echo "FAIL client: JSON, Atom, then XML"; fail=$((fail+1)); fi
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
