@@ -20,7 +20,7 @@ namespace System.ServiceModel.Activation
         private readonly Type serviceType;
 
         public ServiceRoute(string routePrefix, ServiceHostFactoryBase serviceHostFactory, Type serviceType)
-            : base(routePrefix, null)
+            : base(routePrefix.Length == 0 ? "{*pathInfo}" : routePrefix + "/{*pathInfo}", null)
         {
             this.routePrefix = routePrefix;
             this.serviceHostFactory = serviceHostFactory;

@@ -1,8 +1,9 @@
-// Stands in for IIS: starts Lesson8 as ASP.NET does and serves each of its ServiceRoutes until it is killed.
+// Stands in for IIS: starts Lesson8 as ASP.NET does and serves the ServiceRoutes that routing reaches until it is killed.
 using System;
 using System.Reflection;
 using System.ServiceModel.Activation;
 using System.Threading;
+using System.Web;
 using System.Web.Routing;
 
 namespace IisHost
@@ -15,10 +16,48 @@ namespace IisHost
             Uri address = new Uri("http://localhost:10843/CompanyServices/");
             foreach (ServiceRoute route in RouteTable.Routes)
             {
-                route.Open(address);
+                if (RouteTable.Routes.GetRouteData(new RequestContext(route.Url)).Route == route)
+                {
+                    route.Open(address);
+                }
             }
             Console.WriteLine(address);
             Thread.Sleep(Timeout.Infinite);
+        }
+    }
+
+    class RequestContext : HttpContextBase
+    {
+        private readonly HttpRequestBase request;
+
+        public RequestContext(string path)
+        {
+            request = new Request(path);
+        }
+
+        public override HttpRequestBase Request
+        {
+            get { return request; }
+        }
+    }
+
+    class Request : HttpRequestBase
+    {
+        private readonly string path;
+
+        public Request(string path)
+        {
+            this.path = path;
+        }
+
+        public override string AppRelativeCurrentExecutionFilePath
+        {
+            get { return "~/" + path; }
+        }
+
+        public override string PathInfo
+        {
+            get { return string.Empty; }
         }
     }
 }

@@ -72,9 +72,9 @@ namespace Lesson8
 
         private void RegisterRoutes()
         {
-            System.Web.Routing.RouteTable.Routes.Add(new ServiceRoute("", new WebServiceHostFactory(), typeof(EntranceService)));
             System.Web.Routing.RouteTable.Routes.Add(new ServiceRoute("AdventureWorks", new WebServiceHostFactory(), typeof(AdventureWorksService)));
             System.Web.Routing.RouteTable.Routes.Add(new ServiceRoute("Chinook", new WebServiceHostFactory(), typeof(ChinookService)));
+            System.Web.Routing.RouteTable.Routes.Add(new ServiceRoute("", new WebServiceHostFactory(), typeof(EntranceService)));
         }
     }  
     
