@@ -16,7 +16,7 @@ namespace IisHost
             Uri address = new Uri("http://localhost:10843/CompanyServices/");
             foreach (ServiceRoute route in RouteTable.Routes)
             {
-                if (RouteTable.Routes.GetRouteData(new RequestContext(route.Url)).Route == route)
+                if (RouteTable.Routes.GetRouteData(new PathContext(route.Url)).Route == route)
                 {
                     route.Open(address);
                 }
@@ -26,13 +26,13 @@ namespace IisHost
         }
     }
 
-    class RequestContext : HttpContextBase
+    class PathContext : HttpContextBase
     {
         private readonly HttpRequestBase request;
 
-        public RequestContext(string path)
+        public PathContext(string path)
         {
-            request = new Request(path);
+            request = new PathRequest(path);
         }
 
         public override HttpRequestBase Request
@@ -41,11 +41,11 @@ namespace IisHost
         }
     }
 
-    class Request : HttpRequestBase
+    class PathRequest : HttpRequestBase
     {
         private readonly string path;
 
-        public Request(string path)
+        public PathRequest(string path)
         {
             this.path = path;
         }
